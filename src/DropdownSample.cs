@@ -1,0 +1,25 @@
+/*
+ * On a button click, writes both dropdown indices to the text, or an error message when the
+ * placeholder dropdown's value is below 0.
+ */
+using TMPro;
+using UnityEngine;
+
+public class DropdownSample : MonoBehaviour
+{
+    [SerializeField]
+    private TextMeshProUGUI text;
+    [SerializeField]
+    private TMP_Dropdown dropdownWithoutPlaceholder;
+    [SerializeField]
+    private TMP_Dropdown dropdownWithPlaceholder;
+
+    public void OnButtonClick()
+    {
+        text.text = dropdownWithPlaceholder.value > -1
+            ? "Selected values:\n" +
+                dropdownWithoutPlaceholder.value.ToString() + " - " +
+                dropdownWithPlaceholder.value.ToString()
+            : "Error: Please make a selection";
+    }
+}

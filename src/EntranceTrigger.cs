@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class EntranceTrigger : MonoBehaviour
+{
+    [SerializeField]
+    private LevelOneController levelOne;
+
+    private void Awake()
+    {
+        levelOne = FindObjectOfType<LevelOneController>();
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Player")
+        {
+            levelOne.GetComponent<LevelOneController>().CloseEntrance();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class PhotoCollecter : MonoBehaviour
+{
+    public int Totalpickups;
+
+    private void Start()
+    {
+        
+    }
+
+    private void Update()
+    {
+        
+    }
+
+    public void Pickup()
+    {
+        Totalpickups = 1;
+    }
+}
