@@ -123,9 +123,18 @@ public class MonsterMovement : MonoBehaviour
      {
           navMeshAgent.SetDestination(Player.transform.position);
 
+          // The attack clip replaces the roam clip once per chase and sets latched, so stopTimer
+          // counts from the first Attack frame.
+          if (latched == false)
+          {
+               audioSource.Stop();
+               audioSource.loop = true;
+               audioSource.clip = MonsterAttack;
+               audioSource.Play();
+               latched = true;
+          }
           if (latched == true)
           {
-               // stopTimer only grows while latched is true.
                stopTimer = stopTimer + Time.deltaTime;
           }
           // The stopped flag makes this halt happen once per chase. Once stopDuration elapses,
