@@ -156,6 +156,7 @@ public class MonsterMovement : MonoBehaviour
                stopped = false;
                latched = false;
                stopTimer = 0;
+               navMeshAgent.isStopped = false;
                state = StateEnum.Wander;
           }
      }

@@ -91,7 +91,7 @@ public class MonsterMovementThree : MonoBehaviour
                roamed = true;
           }
           // On arrival the index advances and wraps; with 3 points it runs 0, 1, 2, 0.
-          if (navMeshAgent.remainingDistance <= navMeshAgent.stoppingDistance)
+          if (patrolPoints.Length > 0 && navMeshAgent.remainingDistance <= navMeshAgent.stoppingDistance)
           {
                patrolIndex = patrolIndex + 1;
 
@@ -147,6 +147,7 @@ public class MonsterMovementThree : MonoBehaviour
                stopped = false;
                latched = false;
                stopTimer = 0;
+               navMeshAgent.isStopped = false;
                state = StateEnum.Wander;
           }
      }

@@ -93,7 +93,7 @@ public class MonsterMovementTwo : MonoBehaviour
             roamed = true;
         }
         // A remainingDistance at or below stoppingDistance counts as arrival at the current point.
-        if (navMeshAgent.remainingDistance <= navMeshAgent.stoppingDistance)
+        if (patrolPoints.Length > 0 && navMeshAgent.remainingDistance <= navMeshAgent.stoppingDistance)
         {
             patrolIndex = patrolIndex + 1;
 
@@ -149,6 +149,7 @@ public class MonsterMovementTwo : MonoBehaviour
             stopped = false;
             latched = false;
             stopTimer = 0;
+            navMeshAgent.isStopped = false;
             state = StateEnum.Wander;
         }
     }

@@ -16,6 +16,6 @@ public class PhotoCollecter : MonoBehaviour
 
     public void Pickup()
     {
-        Totalpickups = 1;
+        Totalpickups = Totalpickups + 1;
     }
 }

@@ -66,6 +66,24 @@ public class CreatureTests : Play
         Chase(name);
     }
 
+    [Theory]
+    [InlineData("MonsterOne")]
+    [InlineData("MonsterTwo")]
+    [InlineData("MonsterThree")]
+    public void ACreatureHaltedBesideAPlayerWhoFleesWalksOnWhenItGoesBackToWandering(string name)
+    {
+        PickUpPhotoOne();
+        Vector3 creature = At(name);
+        Put("Player", creature.x, 1, creature.z + 3);
+        Run("62");
+        Assert.True(Get<NavMeshAgent>(name).isStopped);
+        Put("Player", At(name).x, 1, At(name).z + 40);
+        Run("2");
+        Vector3 halted = At(name);
+        Run("10");
+        Assert.NotEqual(halted, At(name));
+    }
+
     // The player stands 3 units from the creature, which walks at its wander speed until it halts.
     private void Chase(string name)
     {
