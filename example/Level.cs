@@ -56,7 +56,7 @@ public class Level
         Add<CameraMove>(holder, ("cameraPosition", head.transform));
         Add<PlayerCamera>(Make("Camera", 0, 0, 0, holder), ("SensX", 100f), ("SensY", 100f), ("orintation", orientation.transform));
 
-        Make("Intro", 0, 0, 0).AddComponent<scripoe>();
+        Make("Intro", 0, 0, 0).AddComponent<IntroScreen>();
         Add<ActiavationScript>(Make("CutscenePlayer", 0, 0, 0), ("cutscene", Make("Cutscene", 0, 0, 0)));
         Make("NavMesh", 0, 0, 0).AddComponent<NavMeshCreator>();
         Make("AnxietyTimer", 0, 0, 0).AddComponent<AnxietyTimer>();

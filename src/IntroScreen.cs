@@ -4,7 +4,7 @@
  */
 using UnityEngine;
 
-public class scripoe : MonoBehaviour
+public class IntroScreen : MonoBehaviour
 {
    void Update()
     {
