@@ -14,7 +14,7 @@ public class EntranceTrigger : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            levelOne.GetComponent<LevelOneController>().CloseEntrance();
+            levelOne.CloseEntrance();
         }
     }
 }

@@ -14,7 +14,7 @@ public class ExitTrigger : MonoBehaviour
     {
         if (other.gameObject.tag == "Player")
         {
-            levelOne.GetComponent<LevelOneController>().OpenExit();
+            levelOne.OpenExit();
         }
     }
 }

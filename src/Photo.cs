@@ -45,7 +45,7 @@ public class Photo : MonoBehaviour
             if (Input.GetKey(KeyCode.E))
             {
                 other.gameObject.GetComponent<PhotoCollecter>().Pickup();
-                levelOne.GetComponent<LevelOneController>().ActivateMonster();
+                levelOne.ActivateMonster();
                 photopickedup = true;
                 PickUpText.SetActive(false);
                 photo.SetActive(false);
